@@ -67,7 +67,7 @@ public class TimerReduce : MonoBehaviour
         FirstTime = true;
         AudioListener.volume = 1f;
         Time.timeScale = 1f;
-        Ads.Instance.ResetMainBanners();
+        AdmobAds_Custom.instance.RequestBanner();
         AdmobAds_Custom.instance.RequestInterstitial(false);
         Debug.Log("Ad Loaddddddddddddddddddddddddddddd");
     }
