@@ -99,7 +99,7 @@ static class Program
 				GameObject.Find(args[0]).SendMessage("OnTriggerEnter", GameObject.Find(args[1]).GetComponent<Collider>());
 				break;
 			case "click":
-				var script = Engine.Objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<MonoBehaviour>()).First(b => b.GetType().Name == args[0]);
+				var script = Engine.Scripts().First(b => b.GetType().Name == args[0]);
 				var method = script.GetType().GetMethod(args[1]);
 				method.Invoke(script, method.GetParameters().Select((p, i) => i + 2 >= args.Length ? p.DefaultValue
 					: p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i + 2]) : Convert.ChangeType(args[i + 2], p.ParameterType)).ToArray());

@@ -168,7 +168,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>The live scripts of active objects, each checked again just before it is handed on.</summary>
-		static IEnumerable<MonoBehaviour> Scripts() =>
+		public static IEnumerable<MonoBehaviour> Scripts() =>
 			objects.ToList().SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(b => b && b.gameObject.activeSelf);
 
 		internal static void Send(MonoBehaviour b, string message, params object[] args)
