@@ -38,6 +38,7 @@ public class AdmobAds_Custom : MonoBehaviour {
     private BannerView bannerView;
     private AdRequest request;
     private InterstitialAd interstitial;
+    private bool showOnLoad;
 
     /// <summary>
     /// Set by the first copy to Awake. Later copies destroy themselves, so only one bannerView and
@@ -72,7 +73,11 @@ public class AdmobAds_Custom : MonoBehaviour {
     public void Start()
     {
         
+#if UNITY_IOS
+        string appId = appId_IOS;
+#else
         string appId = appId_Android;
+#endif
         // With testAds on, the configured app id is replaced by the test id.
         if (testAds)
         {
@@ -86,7 +91,11 @@ public class AdmobAds_Custom : MonoBehaviour {
     public void RequestBanner()
     {
 
+#if UNITY_IOS
+        string adUnitId = banner_IOSId;
+#else
         string adUnitId = banner_AndroidId;
+#endif
         // Same rule as in Start: with testAds on, the configured banner id is ignored.
         if (testAds)
         {
@@ -198,7 +207,11 @@ public class AdmobAds_Custom : MonoBehaviour {
     /// </summary>
     public void RequestInterstitial(bool showInstantly = false)
     {
+#if UNITY_IOS
+        string adUnitId = interstitial_IOSId;
+#else
         string adUnitId =interstitial_AndroidId;
+#endif
 
         if (interstitial != null)
         {
@@ -224,13 +237,10 @@ public class AdmobAds_Custom : MonoBehaviour {
         interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
         // Create an empty ad request.
         request = new AdRequest.Builder().Build();
+        // LoadAd only starts the load; with showInstantly, HandleInterstitialLoaded shows the ad.
+        showOnLoad = showInstantly;
         // Load the interstitial with the request.
         interstitial.LoadAd(request);
-
-        if (showInstantly)
-        {
-            interstitial.Show();
-        }
     }
 
     
@@ -263,12 +273,17 @@ public class AdmobAds_Custom : MonoBehaviour {
     #region Interstitial callback handlers
 
     /// <summary>
-    /// These handlers only log. After a failed load, IsLoaded stays false until the next
-    /// RequestInterstitial.
+    /// These handlers only log, but the loaded one also shows the ad asked for with showInstantly.
+    /// After a failed load, IsLoaded stays false until the next RequestInterstitial.
     /// </summary>
     public void HandleInterstitialLoaded(object sender, EventArgs args)
     {
         print("HandleInterstitialLoaded event received");
+        if (showOnLoad)
+        {
+            showOnLoad = false;
+            interstitial.Show();
+        }
     }
 
     public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
