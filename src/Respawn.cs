@@ -6,14 +6,15 @@ public class Respawn : MonoBehaviour {
 	public GameObject[] spawnPoints;
     public GameObject TextField;
 	/// <summary>
-	/// F1 is false while a respawn is pending, so repeated water contacts start only one coroutine.
+	/// canRespawn is false while a respawn is pending, so repeated water contacts start only one
+	/// coroutine.
 	/// </summary>
-	private bool F1;
+	private bool canRespawn;
     public int randomNum;
     // Use this for initialization
     void Start()
     {
-        F1 = true;
+        canRespawn = true;
         TextField.SetActive(false);
     }
 
@@ -27,10 +28,10 @@ public class Respawn : MonoBehaviour {
         if (col.gameObject.tag == "Water")
         {
             TextField.SetActive(true);
-            if (F1 == true)
+            if (canRespawn == true)
             {
                 StartCoroutine(Respawning());
-                F1 = false;
+                canRespawn = false;
             }
         }
 
@@ -44,6 +45,6 @@ public class Respawn : MonoBehaviour {
         // entries.
         randomNum = 	Random.Range(0, 5);
 		transform.position = spawnPoints[randomNum].transform.position; 
-		F1 = true;
+		canRespawn = true;
 	}
 }
