@@ -11,7 +11,7 @@ public class TimerReduce : MonoBehaviour
     /// Full bar length in seconds, and the value Refill resets to. For example, timeLeft 60 gives
     /// fillAmount 0.5.
     /// </summary>
-    private float temp = 120f;
+    private float maxTimeLeft = 120f;
     private float fillAmount;
     public GameObject AdPanel;
     public bool FirstTime;
@@ -34,7 +34,7 @@ public class TimerReduce : MonoBehaviour
     void FixedUpdate()
     {
 
-        countdownText.fillAmount = timeLeft / temp;
+        countdownText.fillAmount = timeLeft / maxTimeLeft;
         // FixedUpdate stops running while timeScale is 0, so the countdown freezes behind the
         // menu.
         timeLeft -= Time.deltaTime;
@@ -62,7 +62,7 @@ public class TimerReduce : MonoBehaviour
         {
             GoogleAnalyticsV3.instance.LogScreen("Refill Button Pressed");
         }
-        timeLeft = temp;
+        timeLeft = maxTimeLeft;
         menu.SetActive(false);
         FirstTime = true;
         AudioListener.volume = 1f;
